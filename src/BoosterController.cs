@@ -31,7 +31,7 @@ public class BoosterController : MonoSingleton<BoosterController>
 
     public void OnCompleteTimer(CommonEnums.BoosterType type)
     {
-        if (type == CommonEnums.BoosterType.discount)
+        if (type == CommonEnums.BoosterType.discount || type == CommonEnums.BoosterType.growDouble)
         {
             TeamController.Instance.UpdateAll();
         }
@@ -253,6 +253,7 @@ public class BoosterController : MonoSingleton<BoosterController>
                 // If this booster is already running, StartTimerAfterBuy still overwrites the
                 // saved start time, but the running timer stays as it is.
                 timers[n].StartTimerAfterBuy();
+                TeamController.Instance.UpdateAll();
             }
             return;
         }

@@ -239,8 +239,8 @@ public class GameController : MonoSingleton<GameController>
     }
 
     /// <summary>
-    /// The value is added to the balance instead of subtracted, and the method returns true for
-    /// both currencies.
+    /// The value is subtracted from the balance and saved, and the method returns true; a balance
+    /// short of the value is left as it is and the method returns false.
     /// </summary>
     public bool Buy(bigint value, CommonEnums.MoneyType type)
     {
@@ -248,15 +248,19 @@ public class GameController : MonoSingleton<GameController>
 
         if(type == CommonEnums.MoneyType.coin)
         {
-            coinsValue = coinsValue + value;
+            if (!coinsValue.MoreOrEqual(value)) return false;
+            coinsValue = coinsValue - value;
             onCionChange(coinsValue.ToString());
+            SaveCurrency();
             return true;
         }
 
         if (type == CommonEnums.MoneyType.skull)
         {
-            skulls = skulls + value;
+            if (!skulls.MoreOrEqual(value)) return false;
+            skulls = skulls - value;
             onSkullChange(skulls.ToString());
+            SaveCurrency();
             return true;
         }
 

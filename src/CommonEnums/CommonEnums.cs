@@ -62,13 +62,35 @@ namespace CommonEnums
 	}
 	public enum WindowsTypePopup
 	{
-		win,
+		full,
 		popup
 	}
 	public enum ButtonObjectType
 	{
-		Button,
+		BUTTON,
 		Toolle
+	}
+
+	/// <summary>
+	/// The names windows are shown by, through these members and through their names as strings.
+	/// </summary>
+	public enum NavigationButtonType
+	{
+		Default,
+		Main,
+		Shop,
+		Map,
+		Setting,
+		ToChest,
+		pause,
+		CloseWindows
+	}
+
+	public enum AchivType
+	{
+		clickPirat,
+		collectMoney,
+		returnGame
 	}
 
 	public enum BigItemEnum
