@@ -45,6 +45,12 @@ public sealed class Host
         return DateTime.Now.AddSeconds(-seconds).ToBinary().ToString();
     }
 
+    /// <summary>Each screen the output holds, from its "windows:" line on.</summary>
+    public static string[] Screens(string output)
+    {
+        return output.Split("\nwindows: ").Skip(1).Select(p => "windows: " + p).ToArray();
+    }
+
     /// <summary>What the last screen showed on the line of that name.</summary>
     public static string Shown(string output, string name)
     {
