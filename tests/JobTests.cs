@@ -85,11 +85,12 @@ public class JobTests
         var save = Balances(0);
         save["lastGameOpening"] = Host.Ago(3 * 3600);
         var host = new Host(save);
-        var output = host.Run("wait 2", "screen", "click doubleChestButton", "screen", "click collectButton", "wait 1", "screen");
+        var output = host.Run("wait 2", "screen", "click doubleChestButton", "screen", "click doubleChestButton", "click collectButton", "wait 1", "screen");
         var screens = Host.Screens(output);
         Assert.Equal("Main, ToChest; current ToChest", Host.Shown(screens[0], "windows"));
         Assert.Equal("43.2K", Host.Shown(screens[0], "chestRewardText"));
         Assert.Equal("86.4K", Host.Shown(screens[1], "chestRewardText"));
+        Assert.Contains("doubleChestButton is hidden", output);
         Assert.Equal("Main; current Main", Host.Shown(screens[2], "windows"));
         Assert.StartsWith("86.4", Host.Shown(screens[2], "coinText"));
         Assert.Equal("1", host.Save["AchivcollectMoney"]);
