@@ -178,6 +178,7 @@ namespace UnityEngine
     public static class EngineLoop
     {
         internal static readonly List<Component> components = new List<Component>();
+        private static int frame;
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly HashSet<Component> awoken = new HashSet<Component>();
         private static readonly HashSet<Component> started = new HashSet<Component>();
@@ -187,11 +188,15 @@ namespace UnityEngine
         {
             public IEnumerator routine;
             public float wakeAt;
+            public int stepFrame;
+
+            public bool Ready => Time.time >= wakeAt && frame > stepFrame;
 
             public bool Step()
             {
                 if (!routine.MoveNext()) return false;
                 wakeAt = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : Time.time;
+                stepFrame = frame;
                 return true;
             }
         }
@@ -253,6 +258,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of the given length in seconds.</summary>
         public static void Frame(float seconds)
         {
+            frame++;
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -267,7 +273,7 @@ namespace UnityEngine
             SendAll("Update");
             foreach (var coroutine in coroutines.ToList())
             {
-                if (Time.time >= coroutine.wakeAt && !coroutine.Step()) coroutines.Remove(coroutine);
+                if (coroutine.Ready && !coroutine.Step()) coroutines.Remove(coroutine);
             }
             DG.Tweening.DOTween.Update();
             SendAll("OnGUI");
