@@ -19,7 +19,7 @@ namespace Assets.SimpleAndroidNotifications
     /// <summary>Stand-in for the device's notifications: keeps and prints what is scheduled.</summary>
     public static class NotificationManager
     {
-        public static readonly List<string> scheduled = new List<string>();
+        private static readonly List<string> scheduled = new List<string>();
 
         public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor, Enums.NotificationIcon smallIcon)
         {

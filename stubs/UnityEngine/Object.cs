@@ -90,8 +90,6 @@ namespace UnityEngine
             return component;
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -231,7 +229,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named message on one component, if its class or a base class has it.</summary>
-        public static void Send(Component component, string message, params object[] args)
+        internal static void Send(Component component, string message, params object[] args)
         {
             var key = (component.GetType(), message + args.Length);
             if (!messages.TryGetValue(key, out var method))
