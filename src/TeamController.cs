@@ -13,12 +13,11 @@ public class TeamController : MonoSingleton<TeamController>
 
     public Action<bigint> onGrowChange = (bigint a) => { };
 
-    public bigint GetGrow()
+    public void GetGrow()
     {
         bigint grow = 0;
         teamIncome.ForEach(p => grow += p);
         onGrowChange(grow);
-        return grow;
     }
 
     /// <summary>

@@ -21,11 +21,10 @@ namespace Assets.SimpleAndroidNotifications
     {
         private static readonly List<string> scheduled = new List<string>();
 
-        public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor, Enums.NotificationIcon smallIcon)
+        public static void SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor, Enums.NotificationIcon smallIcon)
         {
             scheduled.Add(title);
             Debug.Log($"Notification in {delay.TotalSeconds} s: {title} {message} ({smallIcon})");
-            return scheduled.Count;
         }
 
         public static void CancelAll()
