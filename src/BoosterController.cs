@@ -238,6 +238,9 @@ public class BoosterController : MonoSingleton<BoosterController>
         if (boosters.Contains(ob))
         {
             n = boosters.IndexOf(ob); 
+
+            // A running booster is not sold again, as a second purchase would not extend it.
+            if (timers != null && timers.Count > n && timers[n].enable) return;
             
             // Buy is charged before the timer count is checked, so a booster without a matching
             // timer still takes the cost.
@@ -250,8 +253,6 @@ public class BoosterController : MonoSingleton<BoosterController>
                     Debug.Log("Timer do not set", this);
                     return;
                 }
-                // If this booster is already running, StartTimerAfterBuy still overwrites the
-                // saved start time, but the running timer stays as it is.
                 timers[n].StartTimerAfterBuy();
                 TeamController.Instance.UpdateAll();
             }

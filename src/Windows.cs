@@ -41,7 +41,7 @@ public class Windows : MonoBehaviour {
         get {
             if (_all == null) {
                 // FindObjectsOfTypeAll also returns inactive objects, so hidden windows are found.
-                // The list is built once and cached.
+                // The list is cached until the next scene load.
                 _all = Resources.FindObjectsOfTypeAll<Windows>().ToList();
 
                 SceneManager.sceneLoaded += Clear;
@@ -52,8 +52,7 @@ public class Windows : MonoBehaviour {
     }
 
     static void Clear(Scene scene, LoadSceneMode __) {
-        if (_all != null)
-            _all.Clear();
+        _all = null;
         curr = null;
         OnChangeActiveWindows(CommonEnums.NavigationButtonType.Default);
         // Unsubscribes, so the handler runs at most once per list build.
@@ -85,7 +84,7 @@ public class Windows : MonoBehaviour {
             Hide();
             prev?.Show();
             curr = prev;
-            OnChangeActiveWindows(curr.Name);
+            OnChangeActiveWindows(curr ? curr.Name : CommonEnums.NavigationButtonType.Default);
             prev = null;
         }
     }

@@ -62,6 +62,26 @@ public class CallTests
     }
 
     [Fact]
+    public void PopupOpenedOverNoWindowClosesToNone()
+    {
+        var changes = new System.Collections.Generic.List<NavigationButtonType>();
+        Windows.OnChangeActiveWindows += changes.Add;
+        var gameObject = new GameObject("Popup");
+        gameObject.SetActive(false);
+        var popup = (Windows)gameObject.AddComponent(typeof(Windows));
+        popup.type = WindowsTypePopup.popup;
+        popup.item = gameObject.GetComponent<RectTransform>();
+
+        Windows.ShowWindows(NavigationButtonType.Default);
+        EngineLoop.Frame(1);
+        Windows.CloseCurentWindows();
+        EngineLoop.Frame(1);
+        Windows.OnChangeActiveWindows -= changes.Add;
+        Assert.False(gameObject.activeSelf);
+        Assert.Equal(new[] { NavigationButtonType.Default, NavigationButtonType.Default }, changes);
+    }
+
+    [Fact]
     public void BigintCarriesEachGroupIntoTheNext()
     {
         Assert.Equal("0,0,1,0,0,0,0,0,0", (new bigint(999, BigItemEnum.K) + new bigint(999) + 1).ToSaveString());

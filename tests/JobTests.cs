@@ -131,6 +131,14 @@ public class JobTests
         Assert.Equal("12", Host.Shown(screens[0], "coinPerSecText"));
         Assert.Equal("2h", Host.Shown(screens[1], "discountTimer"));
         Assert.StartsWith("00:59:5", Host.Shown(screens[1], "growDoubleTimer"));
+
+        var running = Balances(100);
+        running["BoosterEnablegrowDouble"] = "1";
+        running["StartBoosterTimegrowDouble"] = Host.Ago(600);
+        var host = new Host(running);
+        var rebuy = host.Run("click shopButton", "click growDoubleBuy", "pause", "resume", "wait 1.2", "screen");
+        Assert.StartsWith("00:49:5", Host.Shown(rebuy, "growDoubleTimer"));
+        Assert.True(new bigint(host.Save["coinsValue"]).MoreOrEqual(100));
     }
 
     [Fact]
