@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CommonEnums;
@@ -64,7 +65,7 @@ public class CallTests
     [Fact]
     public void PopupOpenedOverNoWindowClosesToNone()
     {
-        var changes = new System.Collections.Generic.List<NavigationButtonType>();
+        var changes = new List<NavigationButtonType>();
         Windows.OnChangeActiveWindows += changes.Add;
         var gameObject = new GameObject("Popup");
         gameObject.SetActive(false);
