@@ -97,9 +97,9 @@ public static class Program
         NavigationButton("resumeButton", pause.transform, NavigationButtonType.CloseWindows).onClick.AddListener(() => windows.Pause(false));
 
         root.SetActive(true);
-        game.AddTextLisener(ChangeTextType.coin, p => coinText.text = p);
-        game.AddTextLisener(ChangeTextType.coinPerSec, p => coinPerSecText.text = p);
-        game.AddTextLisener(ChangeTextType.skull, p => skullText.text = p);
+        game.AddTextListener(ChangeTextType.coin, p => coinText.text = p);
+        game.AddTextListener(ChangeTextType.coinPerSec, p => coinPerSecText.text = p);
+        game.AddTextListener(ChangeTextType.skull, p => skullText.text = p);
         EventManager.AddListener(ButtonType.ShopButton, windows.OpenShop);
         EngineLoop.Frame(FrameTime);
 

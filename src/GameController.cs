@@ -27,9 +27,9 @@ public class GameController : MonoSingleton<GameController>
 
     private bool inited = false;
 
-    private System.Action<string> onCionChange = (string a) => { };
+    private System.Action<string> onCoinChange = (string a) => { };
     private System.Action<string> onSkullChange = (string a) => { };
-    private System.Action<string> onGrowCahge = (string a) => { };
+    private System.Action<string> onGrowChange = (string a) => { };
 
     private float currentTimer;
 
@@ -42,7 +42,7 @@ public class GameController : MonoSingleton<GameController>
     [Header("Double reward")]
     public Button doubleRewardButton;
     private bool doubleActive;
-    private float timeDounble;
+    private float timeDouble;
     public Text doubleTimerText;
     public float doubleStartTimer; 
 
@@ -60,11 +60,11 @@ public class GameController : MonoSingleton<GameController>
 
         if (doubleActive)
         {
-            if(timeDounble > 0)
+            if(timeDouble > 0)
             {
-                timeDounble -= Time.deltaTime;
+                timeDouble -= Time.deltaTime;
 
-                var span = TimeSpan.FromSeconds(timeDounble);
+                var span = TimeSpan.FromSeconds(timeDouble);
 
                 doubleTimerText.text = span.Hours.ToString("00") + " : " + span.Minutes.ToString("00") + " : " + span.Seconds.ToString("00");
             }
@@ -96,7 +96,7 @@ public class GameController : MonoSingleton<GameController>
         
         if (timer <= 0 && doubleActive)
         {
-            timeDounble = 0;
+            timeDouble = 0;
         }
         else if (timer > 0 && !doubleActive)
         {
@@ -104,7 +104,7 @@ public class GameController : MonoSingleton<GameController>
         }
         else if (timer > 0 && doubleActive)
         {
-            timeDounble = timer;
+            timeDouble = timer;
         }
     }
 
@@ -120,7 +120,7 @@ public class GameController : MonoSingleton<GameController>
 
         doubleRewardButton.interactable = false;
         // Adds to the remaining time rather than replacing it.
-        timeDounble += timer;
+        timeDouble += timer;
 
         // Setting doubleActive first matters: GetGrow leads back to SetGrow, which reads it to
         // apply the x2.
@@ -139,16 +139,16 @@ public class GameController : MonoSingleton<GameController>
     /// Each listener is called immediately with the current value, so it shows the right text
     /// before any change happens.
     /// </summary>
-    public void AddTextLisener(CommonEnums.ChangeTextType type, System.Action<string> val)
+    public void AddTextListener(CommonEnums.ChangeTextType type, System.Action<string> val)
     {
         switch (type)
         {
             case CommonEnums.ChangeTextType.coin:
-                onCionChange += val;
+                onCoinChange += val;
                 val(coinsValue.ToString());
                 break;
             case CommonEnums.ChangeTextType.coinPerSec:
-                onGrowCahge += val;
+                onGrowChange += val;
                 val(growValue.ToString());
                 break;
             case CommonEnums.ChangeTextType.skull:
@@ -178,7 +178,7 @@ public class GameController : MonoSingleton<GameController>
 
         SetupPirat();
 
-        onCionChange(coinsValue.ToString());
+        onCoinChange(coinsValue.ToString());
         onSkullChange(skulls.ToString());
         TeamController.Instance.GetGrow();
 
@@ -209,7 +209,7 @@ public class GameController : MonoSingleton<GameController>
         if(type == CommonEnums.MoneyType.coin)
         {
             coinsValue += value;
-            onCionChange(coinsValue.ToString());
+            onCoinChange(coinsValue.ToString());
             // Tutorial steps open at 1200 coins and at 1K.
             if (coinsValue.MoreOrEqual(new bigint(1200)))
             {
@@ -250,7 +250,7 @@ public class GameController : MonoSingleton<GameController>
         {
             if (!coinsValue.MoreOrEqual(value)) return false;
             coinsValue = coinsValue - value;
-            onCionChange(coinsValue.ToString());
+            onCoinChange(coinsValue.ToString());
             SaveCurrency();
             return true;
         }
@@ -275,7 +275,7 @@ public class GameController : MonoSingleton<GameController>
         // The booster multiplier is cast to int, so a value such as 1.5 becomes 1. The
         // double-income timer adds a further x2.
         growValue = newgrow *(int)growMul*(doubleActive ? 2:1);
-        onGrowCahge(growValue.ToString());
+        onGrowChange(growValue.ToString());
     }
 
     public void OnClick(bool click)
@@ -336,7 +336,7 @@ public class GameController : MonoSingleton<GameController>
         OnEnter();
     }
 
-    IEnumerator CheckingCheatCoroutine(float timer)
+    IEnumerator CheckingChestCoroutine(float timer)
     {
         yield return new WaitForSeconds(timer);
 
@@ -348,7 +348,7 @@ public class GameController : MonoSingleton<GameController>
 
     [Header("Chest Param")]
     public float minutesForChest;
-    private bool showChect;
+    private bool showChest;
     private bigint chestReward;
     public Text chestRewardText;
     public Button collectChest;
@@ -364,7 +364,7 @@ public class GameController : MonoSingleton<GameController>
     }
     public void CollectChestReward()
     {
-        showChect = false;
+        showChest = false;
 
         AddMoney(chestReward, CommonEnums.MoneyType.coin);
         Achiv.Send(CommonEnums.AchivType.collectMoney);
@@ -387,16 +387,16 @@ public class GameController : MonoSingleton<GameController>
 
         // A chest still showing from an earlier return is paid before a new one is worked out, so
         // it is not lost.
-        if (showChect)
+        if (showChest)
         {
             CollectChestReward();
         }
 
         // The chest appears only when the time away is longer than minutesForChest. With 30
         // minutes, 1801 s or more shows it.
-        showChect = secondTotal > minutesForChest *60;
+        showChest = secondTotal > minutesForChest *60;
 
-        if (showChect)
+        if (showChest)
         {
             doubleChest.gameObject.SetActive(true);
             Achiv.Send(CommonEnums.AchivType.returnGame);
@@ -446,14 +446,14 @@ public class GameController : MonoSingleton<GameController>
     void OnEnter()
     {
         CheckReturn();
-        StartCoroutine(CheckingCheatCoroutine(1));
+        StartCoroutine(CheckingChestCoroutine(1));
         NotificationManager.CancelAll();
     }
     void OnExit()
     {
         // This timestamp is read by CheckChest on the next return. Save() flushes it before the
         // app may be killed.
-        PlayerPrefs.SetString("lastGameOpening", DateTime.Now.ToBinary().ToString());// "lastGameOpening"
+        PlayerPrefs.SetString("lastGameOpening", DateTime.Now.ToBinary().ToString());
         PlayerPrefs.Save();
 
         int maxSeconds = (int)(UpgradeController.Instance.GetCurrentValue(CommonEnums.UpgradeType.chest) * 3600);
