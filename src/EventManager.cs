@@ -7,9 +7,9 @@ public class EventManager : MonoSingleton<EventManager> {
     /// <summary>
     /// The enum member name becomes the key, so the enum and string forms reach the same event.
     /// </summary>
-    public static void AddListener (System.Enum enuM, UnityAction listerer) {
-        string actionName = enuM.ToString ();
-        AddListener (actionName, listerer);
+    public static void AddListener (System.Enum enu, UnityAction listener) {
+        string actionName = enu.ToString ();
+        AddListener (actionName, listener);
     }
     /// <summary>
     /// The first listener for a name creates its event; each static call goes through Instance,
@@ -65,7 +65,7 @@ public class EventManager : MonoSingleton<EventManager> {
         base.Init ();
         if (eventDictionary == null) {
             // A later Init on the same object clears every registered event.
-            eventDictionary = eventDictionary ?? new Dictionary<string, UnityEvent> ();
+            eventDictionary = new Dictionary<string, UnityEvent> ();
         } else {
             eventDictionary.Clear ();
         }

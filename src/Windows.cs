@@ -63,7 +63,7 @@ public class Windows : MonoBehaviour {
         Initialize();
     }
 
-    public static void CloseCurentWindows() {
+    public static void CloseCurrentWindows() {
         if (curr) curr.CloseWindows();
     }
 

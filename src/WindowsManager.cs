@@ -45,11 +45,11 @@ public class WindowsManager : MonoBehaviour
     }
 
     public void CloseCurrentWindows() {
-        Windows.CloseCurentWindows();
+        Windows.CloseCurrentWindows();
     }
 
     public static void CloseCurrentWindowsStatic() {
-        Windows.CloseCurentWindows();
+        Windows.CloseCurrentWindows();
     }
 
     public void OpenShop() {

@@ -75,7 +75,7 @@ public class CallTests
 
         Windows.ShowWindows(NavigationButtonType.Default);
         EngineLoop.Frame(1);
-        Windows.CloseCurentWindows();
+        Windows.CloseCurrentWindows();
         EngineLoop.Frame(1);
         Windows.OnChangeActiveWindows -= changes.Add;
         Assert.False(gameObject.activeSelf);
