@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-public static class IEnurableExtension {
+public static class IEnumerableExtension {
 	/// <summary>
 	/// Runs lazily and stops at the shorter sequence: 3 and 5 items give 3 pairs.
 	/// </summary>
