@@ -33,7 +33,7 @@ public class TutorialController : MonoSingleton<TutorialController>
 
 	private bool waitMenuForShow;
 
-	private const string tutorSt = "TutorStep";
+	private const string TUTOR_STEP = "TutorStep";
 
 	public GameObject coverAll;
 
@@ -45,16 +45,13 @@ public class TutorialController : MonoSingleton<TutorialController>
 	public void Initialize()
 	{
 		// All fingers start hidden; only the current step's fingers are switched on later.
-		tutorStep.SelectMany((TutorStep p) => p.fingers).ToList().ForEach(delegate(RectTransform x)
-		{
-			x.gameObject.SetActive(value: false);
-		});
-		currentStep = PlayerPrefs.GetInt("TutorStep", 0);
+		tutorStep.SelectMany(p => p.fingers).ToList().ForEach(x => x.gameObject.SetActive(false));
+		currentStep = PlayerPrefs.GetInt(TUTOR_STEP, 0);
 		if (currentStep == 0)
 		{
 			StartCoroutine(ShowStepCoroutine(2f, currentStep));
 		}
-		Windows.OnChangeActiveWindows += new Action<CommonEnums.NavigationButtonType>(ChangeWindows);
+		Windows.OnChangeActiveWindows += ChangeWindows;
 		// Shows currentStep again if a step was showing or pending last session. When this and the
 		// first-run check both fire, TryShow's showingNow guard lets only one show.
 		if (PlayerPrefs.GetInt(SAVE_FOR_SHOW, -1) != -1)
@@ -65,10 +62,10 @@ public class TutorialController : MonoSingleton<TutorialController>
 
 	private void OnDestroy()
 	{
-		Windows.OnChangeActiveWindows -= new Action<CommonEnums.NavigationButtonType>(ChangeWindows);
+		Windows.OnChangeActiveWindows -= ChangeWindows;
 		// Saves only while a step is on screen or waiting for the main window, so the next session
 		// resumes it.
-		PlayerPrefs.SetInt(SAVE_FOR_SHOW, waitMenuForShow || showingNow ? currentStep : (-1));
+		PlayerPrefs.SetInt(SAVE_FOR_SHOW, waitMenuForShow || showingNow ? currentStep : -1);
 	}
 
 	/// <summary>
@@ -97,11 +94,10 @@ public class TutorialController : MonoSingleton<TutorialController>
 	/// </summary>
 	public void Paused(TutorStepType type)
 	{
-		TutorStep tutorStep = this.tutorStep.FirstOrDefault((TutorStep p) => p.type == type);
-		int num = 0;
-		if (tutorStep != null)
+		TutorStep step = tutorStep.FirstOrDefault(p => p.type == type);
+		if (step != null)
 		{
-			num = this.tutorStep.IndexOf(tutorStep);
+			int num = tutorStep.IndexOf(step);
 			if (num == currentStep)
 			{
 				Debug.Log($"<color =yellow>  TUTOR paused current step + {type} </color>");
@@ -139,11 +135,10 @@ public class TutorialController : MonoSingleton<TutorialController>
 		{
 			return;
 		}
-		TutorStep tutorStep = this.tutorStep.FirstOrDefault((TutorStep p) => p.type == type);
-		int num = 0;
-		if (tutorStep != null)
+		TutorStep step = tutorStep.FirstOrDefault(p => p.type == type);
+		if (step != null)
 		{
-			num = this.tutorStep.IndexOf(tutorStep);
+			int num = tutorStep.IndexOf(step);
 			if (num != currentStep)
 			{
 				return;
@@ -170,20 +165,20 @@ public class TutorialController : MonoSingleton<TutorialController>
 
 	private void ShowTutorStep()
 	{
-		TutorStep tutorStep = this.tutorStep[currentStep];
+		TutorStep step = tutorStep[currentStep];
 		showingNow = true;
 		waitMenuForShow = false;
 		// A skipped step completes straight away. CompleteStep hides it, which clears showingNow
 		// again.
-		if (PlayerPrefs.GetInt(TUTOR_BROKE + tutorStep.type, 0) == 1)
+		if (PlayerPrefs.GetInt(TUTOR_BROKE + step.type, 0) == 1)
 		{
-			Debug.Log($"<color =yellow>  TUTOR complete step by BROKE + {tutorStep.type} </color>");
-			CompleteStep(tutorStep.type);
+			Debug.Log($"<color =yellow>  TUTOR complete step by BROKE + {step.type} </color>");
+			CompleteStep(step.type);
 			return;
 		}
-		foreach (RectTransform finger in tutorStep.fingers)
+		foreach (RectTransform finger in step.fingers)
 		{
-			finger.gameObject.SetActive(value: true);
+			finger.gameObject.SetActive(true);
 			// Fingers tagged "move" slide; every other finger pulses.
 			if (finger.tag == "move")
 			{
@@ -198,11 +193,11 @@ public class TutorialController : MonoSingleton<TutorialController>
 
 	private void HideTutorStep()
 	{
-		TutorStep tutorStep = this.tutorStep[currentStep];
+		TutorStep step = tutorStep[currentStep];
 		showingNow = false;
-		foreach (RectTransform finger in tutorStep.fingers)
+		foreach (RectTransform finger in step.fingers)
 		{
-			finger.gameObject.SetActive(value: false);
+			finger.gameObject.SetActive(false);
 			// The loops are infinite, so they must be killed here or they keep running on hidden
 			// fingers.
 			finger.DOKill();
@@ -215,16 +210,15 @@ public class TutorialController : MonoSingleton<TutorialController>
 	/// </summary>
 	public void CompleteStep(TutorStepType type)
 	{
-		TutorStep tutorStep = this.tutorStep.FirstOrDefault((TutorStep p) => p.type == type);
-		int num = 0;
-		if (tutorStep != null)
+		TutorStep step = tutorStep.FirstOrDefault(p => p.type == type);
+		if (step != null)
 		{
-			num = this.tutorStep.IndexOf(tutorStep);
+			int num = tutorStep.IndexOf(step);
 			if (num == currentStep)
 			{
 				HideTutorStep();
 				currentStep++;
-				PlayerPrefs.SetInt("TutorStep", currentStep);
+				PlayerPrefs.SetInt(TUTOR_STEP, currentStep);
 				// A chained TryShow only takes effect if the named type is the next entry in
 				// tutorStep.
 				if (type == TutorStepType.PiratClick)
