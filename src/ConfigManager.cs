@@ -48,6 +48,6 @@ public class ConfigManager : MonoBehaviour {
 	}
 
 	public void ObjectToJson (GameObject ob) {
-		var json = JsonUtility.ToJson(ob);
+		JsonUtility.ToJson(ob);
 	}
 }

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs that are calls, and bigint, called in this process.
+/// The features that are calls, and bigint, called in this process.
 /// </summary>
 public class CallTests
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths that the jobs rest on, run from the example host.
+/// The rules, branches and error paths that the features rest on, run from the example host.
 /// </summary>
 public class RuleTests
 {

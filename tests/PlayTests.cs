@@ -3,9 +3,9 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// One short test a job of JOBS.md, run from the example host as a player runs the game.
+/// One short test a feature, run from the example host as a player runs the game.
 /// </summary>
-public class JobTests
+public class PlayTests
 {
     private static Dictionary<string, string> Balances(int coins, int skulls = 0)
     {
