@@ -94,8 +94,7 @@ public class Windows : MonoBehaviour {
     }
 
     public static Windows ShowWindows(Enum en, Action onShowAction = null) {
-        var currentName = en.ToString();
-        return ShowWindows(currentName, onShowAction);
+        return ShowWindows(en.ToString(), onShowAction);
     }
 
     public static Windows ShowWindows(String winName, Action onShowAction = null) {
